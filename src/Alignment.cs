@@ -1,0 +1,13 @@
+using UnityEngine;
+/// <summary>
+/// None is 0, so an unset Alignment defaults to None.
+/// </summary>
+public enum Alignment{
+	None = 0,
+	LeftTop = 1,
+	RightTop = 2,
+	LeftBot = 3,
+	RightBot =4,
+	MiddleTop =5,
+	MiddleBot =6
+}
