@@ -102,7 +102,7 @@ public class GetGlods : MonoBehaviour {
 			PlayerPrefs.SetInt("GlodsBagsOneClick", 1);
 			GlodsBagsOne1.SetActive(true);
 			tiShiPanel.SetActive(true);
-			tiShi.text = "恭喜您获得5000金币";
+			tiShi.text = "恭喜您获得50000金币";
 			Invoke("ReStart",1f);
 		}else if(Singleton<UnityCallSDK>.Instance.isWhiteOrBlack == 2||
 			Singleton<UnityCallSDK>.Instance.isWhiteOrBlack == 3){			

@@ -356,6 +356,7 @@ public class MenuManager_2 : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt ("GameSound",0) == 1) 
 		{
+			m_Source.PlayOneShot(buttonClickAudio);
 		}
 	}
 
@@ -363,6 +364,7 @@ public class MenuManager_2 : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt ("GameSound",0) == 1) 
 		{
+			m_Source.PlayOneShot(pButtonClickAudio);
 		}
 	}
 

@@ -103,7 +103,11 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in world)
+			{
 				go.destroyed = true;
+				foreach (Component c in go.components)
+					c.destroyed = true;
+			}
 			world = new List<GameObject>();
 			invokes.Clear();
 			coroutines.Clear();
