@@ -537,7 +537,7 @@ public static class Scenes
 		GameObject flash = Host.Prefab("Muzzle Flash");
 		Material flashMaterial = new Material { name = "MuzzleFlash" };
 		flashMaterial.SetColor("_TintColor", new Color(1, 1, 1, 1));
-		flash.AddComponent<MeshRenderer>().material = flashMaterial;
+		flash.AddComponent<MeshRenderer>().sharedMaterial = flashMaterial;
 		flash.AddComponent<MuzzleFlash>();
 		GameObject bullet = Host.Prefab("Bullet");
 		bullet.AddComponent<MeshRenderer>().material = new Material { name = "Bullet" };

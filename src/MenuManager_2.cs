@@ -180,6 +180,7 @@ public class MenuManager_2 : MonoBehaviour
 			currentMenuState = MenuState.Home;
 		
 			homeObjects.SetActive (true);
+			moreObjects.SetActive (false);
 			settingsObjects.SetActive (false);
 			infoObjects.SetActive (false);
 			weaponStoreObjects.SetActive (false);
