@@ -188,11 +188,11 @@ namespace UnityEngine.AI
 				return;
 			Vector3 to = target - transform.position;
 			to.y = 0;
-			float left = to.magnitude - stoppingDistance;
-			if (left <= 0)
+			// Like Unity's agent it halts once inside stoppingDistance, at the end of a whole step.
+			if (to.magnitude <= stoppingDistance)
 				return;
 			transform.rotation = Quaternion.LookRotation(to);
-			transform.position += to.normalized * Math.Min(left, speed * Time.deltaTime);
+			transform.position += to.normalized * Math.Min(to.magnitude, speed * Time.deltaTime);
 		}
 	}
 }
