@@ -94,7 +94,9 @@ namespace UnityEngine
 
 		internal override Component Copy()
 		{
+			// The copy starts from the material this renderer uses and makes its own on first use.
 			Renderer r = (Renderer)base.Copy();
+			r.sharedMaterial = own ?? sharedMaterial;
 			r.own = null;
 			return r;
 		}
