@@ -67,11 +67,6 @@ namespace UnityEngine
 				Host.Refresh(gameObject);
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return enabledFlag && gameObject.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -11,47 +11,28 @@ namespace UnityEngine
 		Quaternion localRot = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
+		/// <summary>Setting it keeps the world position and rotation, as in Unity.</summary>
 		public Transform parent
 		{
 			get { return parentTransform; }
-			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform newParent)
-		{
-			SetParent(newParent, true);
-		}
-
-		public void SetParent(Transform newParent, bool worldPositionStays)
-		{
-			Vector3 worldPos = position;
-			Quaternion worldRot = rotation;
-			if (parentTransform != null)
-				parentTransform.children.Remove(this);
-			parentTransform = newParent;
-			if (newParent != null)
-				newParent.children.Add(this);
-			if (worldPositionStays)
+			set
 			{
+				Vector3 worldPos = position;
+				Quaternion worldRot = rotation;
+				if (parentTransform != null)
+					parentTransform.children.Remove(this);
+				parentTransform = value;
+				if (value != null)
+					value.children.Add(this);
 				position = worldPos;
 				rotation = worldRot;
+				Host.Refresh(gameObject);
 			}
-			Host.Refresh(gameObject);
 		}
 
 		public Transform root
 		{
 			get { return parentTransform == null ? this : parentTransform.root; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		public Vector3 localPosition
@@ -84,12 +65,6 @@ namespace UnityEngine
 			set { localRot = Quaternion.Euler(value); }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
 		public Vector3 lossyScale
 		{
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
@@ -98,11 +73,6 @@ namespace UnityEngine
 		public Vector3 forward
 		{
 			get { return rotation * Vector3.forward; }
-		}
-
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
 		}
 
 		public void Translate(float x, float y, float z)
