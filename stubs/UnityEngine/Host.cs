@@ -79,22 +79,24 @@ namespace UnityEngine
 			Input.queued = new HashSet<KeyCode>();
 
 			Physics.Step();
-			foreach (MonoBehaviour b in Behaviours())
+			// One list serves the frame: a behaviour made during it is not started before the next.
+			List<MonoBehaviour> behaviours = Behaviours();
+			foreach (MonoBehaviour b in behaviours)
 				if (b.live && !b.started)
 				{
 					b.started = true;
 					Call(b, "Start", null);
 				}
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				if (b.live && b.started)
 					Call(b, "Update", null);
 			RunInvokes();
 			RunCoroutines();
 			Physics.Move();
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				if (b.live && b.started)
 					Call(b, "LateUpdate", null);
-			Render();
+			Render(behaviours);
 			EndOfFrame();
 			Input.down = new HashSet<KeyCode>();
 		}
@@ -291,7 +293,7 @@ namespace UnityEngine
 					Step(c);
 		}
 
-		static void Render()
+		static void Render(List<MonoBehaviour> behaviours)
 		{
 			foreach (Camera cam in Object.FindObjectsOfType(typeof(Camera)))
 				if (cam.enabled)
@@ -302,7 +304,7 @@ namespace UnityEngine
 							Call(c, "OnPostRender", null);
 						}
 			Event.current = new Event { type = EventType.Repaint };
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				if (b.live && b.started)
 					Call(b, "OnGUI", null);
 		}
