@@ -132,8 +132,7 @@ public class Enemy : MonoBehaviour
 			}
 			else if(enemyCurrentState==currentState.Chasing)
 			{
-				// currentDestination must already be set; onPlayerSeen assigns it, and for
-				// ChasingAttack only on the next frame.
+				// currentDestination must already be set; onPlayerSeen assigns it.
 				float distance=Vector3.Distance(transform.position,currentDestination.position);
 				if(distance > attackDistance)
 				{
@@ -417,18 +416,20 @@ public class Enemy : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Switches to chase mode; CancelInvoke drops any pending patrol pick and wait reset.
+	/// Switches to chase mode; CancelInvoke drops any pending patrol pick and wait reset, so the
+	/// wait is cleared here too.
 	/// </summary>
 	public void onPlayerSeen()
 	{
 		print ("Chase!");
 		CancelInvoke();
+		waitForTime=false;
 		enemyCurrentState=currentState.Chasing;
 		if(enemyAttackType==attackType.ChasingAttack)
 		{
-			// The target is assigned through Invoke, so it is set on a later frame rather than
-			// immediately.
-			Invoke("destinationReseter" , 0 );
+			// The target is set at once, so the Chasing branch never reads an unset or stale
+			// destination.
+			destinationReseter();
 			
 		}
 		else if(enemyAttackType==attackType.DistantAttack)

@@ -35,6 +35,7 @@ public class EnemySightingIntelligence : MonoBehaviour
 		{
 			print ("Player sighted !!");
 			print ("Enemy 1 collided with " + obj.tag);
+			isActive=true;
 			m_AIScript.onPlayerSeen();
 			if(activateOthers)
 			{

@@ -562,9 +562,9 @@ public class MissionManager : MonoBehaviour
 			healthDecrementCounter++;
 			if (healthDecrementCounter == 1) {
 				// If this hit would leave the player at 1 point or less, the player revives or
-				// dies instead of taking the damage.
+				// dies instead of taking the damage; an open revive offer is not made again.
 				if (playerHealthScript.hitPoints <= (playerDamageAmount + 1.0f)) {
-					if (PlayerRevival == CanRevive.Enabled) {
+					if (PlayerRevival == CanRevive.Enabled && CurrentMissionState != MissionState.Reviving) {
 						giveReviveOption ();
 					} else if (PlayerRevival == CanRevive.Disabled) {
 						onDeath ();

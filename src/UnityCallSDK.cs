@@ -237,6 +237,8 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
         // An interval of 0 means no refresh. Invoking with 0 would reopen the banner every frame.
         if (updateTime != 0)
         {
+            // A refresh still pending is replaced, so only one refresh loop runs.
+            CancelInvoke("UpdateBanner");
             Invoke("UpdateBanner", updateTime);
         }
     }
@@ -281,6 +283,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
     public void Loading(System.Action _LoadingSuccess)
     {
         LoadingSuccess = _LoadingSuccess;
+        isLoadingFinish = false;
         string[] state;
 
         state = U3dCallSDKReturnString(ADsID.Loading);
@@ -305,6 +308,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
     //加载完成
     public void LoadSuccessed()
     {
+        isLoadingFinish = true;
         LoadingSuccess();
     }
     #endregion
@@ -696,7 +700,6 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
     public void GetGlodsBagsOne()
     {
         String state = U3dCallSDKReturnString(ADsID.GlodsBagsOne)[0];
-        state = "0";
 
         if (state == "2" || state == "3")
         {
@@ -986,12 +989,16 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
                 case "113":
                     Debug.Log("loading");
                     Time.timeScale = 1f;
-                    // This stops the 10-second fallback from Loading, so LoadingSuccess runs once
-                    // for this load. Loading must have stored the action before 113 arrives.
+                    // This stops the 10-second fallback from Loading, and skips LoadingSuccess when
+                    // the fallback has already run it, so it runs once for this load. Loading must
+                    // have stored the action before 113 arrives.
                     CancelInvoke("LoadSuccessed");
                     Invoke("InsertAD_01", waiteTime);
 
-                    LoadingSuccess();
+                    if (!isLoadingFinish)
+                    {
+                        LoadingSuccess();
+                    }
 
                     break;
                 //翻倍成功

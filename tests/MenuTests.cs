@@ -56,7 +56,8 @@ public class MenuTests : GameTest
 		Tap("QuitNo");
 		OnlyShown("Home");
 
-		Sdk.isWhiteOrBlack = 1;
+		U3dPlugin.replies["3"] = "1,0,0,0";
+		Open(Scenes.Menu);
 		Tap("CoinStore");
 		OnlyShown("Home");
 		Tap("Store");
@@ -208,6 +209,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void CoinBagsOneAndTwoPayOnTheServiceReply()
 	{
+		U3dPlugin.replies["3"] = "2,0,0,0";
 		U3dPlugin.replies["4"] = "2,0,0,0";
 		Open(Scenes.Menu);
 		U3dPlugin.paid = true;
@@ -218,8 +220,6 @@ public class MenuTests : GameTest
 		Assert.Equal(100000, Cash);
 		Assert.False(Shown("BagTwoPanel"));
 
-		// The service's state 2 for bag one; UnityCallSDK.GetGlodsBagsOne never takes it over (see the report).
-		Sdk.isWhiteOrBlack = 2;
 		Tap("CoinStore");
 		Tap("DailyBag");
 		Assert.Equal("3,strNull,strNull", U3dPlugin.requests.Last());
@@ -273,6 +273,15 @@ public class MenuTests : GameTest
 		Wait(0.2f);
 		Assert.Equal(Scenes.Selection, Host.SceneName);
 		Assert.Equal(ad, U3dPlugin.requests.Contains("113,strNull,strNull"));
+
+		// A loading ad that ends after the 10-second fallback: loading finishes once.
+		int finished = 0;
+		U3dPlugin.replies["113"] = "1,0,0,0";
+		Sdk.Loading(() => finished++);
+		U3dPlugin.Reset();
+		Wait(10.5f);
+		Sdk.SDKCallU3D("113|0");
+		Assert.Equal(1, finished);
 	}
 
 	// Job 10

@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Linq;
 using com.obritra.sdk;
 using UnityEngine;
 using UnityEngine.UI;
@@ -258,6 +259,9 @@ public class MissionTests : PlayTest
 		Assert.Equal(State.Reviving, Mission.CurrentMissionState);
 		Assert.True(Shown("FailPanel"));
 		Assert.True(Shown("ReviveVideoIcon"));
+		Hits(15);
+		Frames(1);
+		Assert.Equal(1, log.Count(l => l == "闯关失败"));
 		U3dPlugin.paid = true;
 		Tap("Revive");
 		Frames(1);
