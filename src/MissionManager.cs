@@ -489,7 +489,8 @@ public class MissionManager : MonoBehaviour
 				if(nextScene != null)
 				{
 					PlayerPrefs.SetInt(nextScene, 1);
-					PlayerPrefs.SetInt(nextLevel, 1);
+					// A replay keeps the stages already opened in the next mission.
+					PlayerPrefs.SetInt(nextLevel, Mathf.Max(1, PlayerPrefs.GetInt(nextLevel)));
 				}
 			}
 		break;

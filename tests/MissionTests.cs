@@ -248,6 +248,11 @@ public class MissionTests : PlayTest
 		Frames(2);
 		Assert.Equal(113000, Cash);
 		Assert.Equal(Scenes.Selection, Host.SceneName);
+
+		PlayerPrefs.SetInt("Level3", 2);
+		Play(2, 0);
+		KillAll();
+		Assert.Equal(2, PlayerPrefs.GetInt("Level3"));
 	}
 
 	[Fact]

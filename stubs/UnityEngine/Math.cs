@@ -199,6 +199,11 @@ namespace UnityEngine
 			t = Math.Max(0f, Math.Min(1f, t));
 			return a + (b - a) * t;
 		}
+
+		public static int Max(int a, int b)
+		{
+			return Math.Max(a, b);
+		}
 	}
 
 	public static class Random
