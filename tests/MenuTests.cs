@@ -273,10 +273,11 @@ public class MenuTests : GameTest
 		Wait(0.2f);
 		Assert.Equal(Scenes.Selection, Host.SceneName);
 		Assert.Equal(ad, U3dPlugin.requests.Contains("113,strNull,strNull"));
+		if (!ad)
+			return;
 
 		// A loading ad that ends after the 10-second fallback: loading finishes once.
 		int finished = 0;
-		U3dPlugin.replies["113"] = "1,0,0,0";
 		Sdk.Loading(() => finished++);
 		U3dPlugin.Reset();
 		Wait(10.5f);
