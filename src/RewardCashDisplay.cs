@@ -19,17 +19,17 @@ public class RewardCashDisplay : MonoBehaviour
 		Singleton<UnityCallSDK>.Instance.isOnce = true;
 		// For example with 10000 base, 50 hit points and multiplier 10: (10000 + 500) / 10 = 1050,
 		// plus 10000 on the three missions.
-		temp = (int)(basicReward + playerHealthScript.hitPoints * rewardMultiplier);
+		rewardCash = (int)(basicReward + playerHealthScript.hitPoints * rewardMultiplier);
 		// Integer division drops the remainder.
-		temp = temp / 10;
+		rewardCash = rewardCash / 10;
 		if (MissionSelectionManager.sceneName == "4_Mission1" || MissionSelectionManager.sceneName == "5_Mission2" || MissionSelectionManager.sceneName == "6_Mission3")
 		{
-			temp = temp +10000;
+			rewardCash = rewardCash +10000;
 		}
-		mText.text = "$" + temp;
+		mText.text = "$" + rewardCash;
 	}
 
-	int temp = 0;
+	int rewardCash = 0;
 	void Update () 
 	{
 
@@ -37,7 +37,7 @@ public class RewardCashDisplay : MonoBehaviour
 
 	public void SingleGlods()
 	{
-		PlayerPrefs.SetInt ("TOTAL_CASH", PlayerPrefs.GetInt ("TOTAL_CASH", 0) + temp);
+		PlayerPrefs.SetInt ("TOTAL_CASH", PlayerPrefs.GetInt ("TOTAL_CASH", 0) + rewardCash);
 	}
 	/// <summary>
 	/// isOnce allows only one double request per Start; it resets on the next Start.
@@ -54,9 +54,9 @@ public class RewardCashDisplay : MonoBehaviour
 	public void DoubleGlodsCallBack()
 	{
 		// Pays the doubled total; a payout from SingleGlods before this is added on top.
-		temp = temp * 2;
-		mText.text = "$" + temp;
-		PlayerPrefs.SetInt("TOTAL_CASH",PlayerPrefs.GetInt("TOTAL_CASH", 0) + temp);
+		rewardCash = rewardCash * 2;
+		mText.text = "$" + rewardCash;
+		PlayerPrefs.SetInt("TOTAL_CASH",PlayerPrefs.GetInt("TOTAL_CASH", 0) + rewardCash);
 		doubleGlodsTiShi.SetActive (true);
 		Invoke ("Closed",1f);
 	}
