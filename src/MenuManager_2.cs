@@ -54,7 +54,7 @@ public class MenuManager_2 : MonoBehaviour
 	static bool isFirst = true;
 	void Awake()
 	{
-		UnityCallSDK.U3dCallSDK("101");
+		UnityCallSDK.U3dCallSDK(ADsID.GetSth);
 		UnityCallSDK.U3dCallSDK("500");
 		// Clears any earlier reward status so CashReceive does not pay out a stale result.
 		PlayerPrefs.SetInt ("RewardedVideoStatus", 0);
