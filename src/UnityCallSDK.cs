@@ -120,15 +120,12 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
 
             // For example, "1,30,x,60" gives four fields. OpenBanner reads field 1 as the refresh
             // interval and field 3 as the reopen delay.
-            string[] s1 = s.Split(',');
-
-            return s1;
+            return s.Split(',');
         }
         catch (Exception)
         {
             Debug.Log("not find func");
-            string[] state = "0".Split(',');
-            return state;
+            return "0".Split(',');
         }
     }
 
