@@ -154,7 +154,8 @@ public class MissionManager : MonoBehaviour
 	/// restored on revive. Both depend on the selected level, from 0 to 2. Any other level leaves
 	/// ratio at 0.
 	/// </summary>
-	int ratio;  void Init()
+	int ratio;
+	void Init()
 	{
 		GameObject mainFPS,HeliGO;
 		switch (MissionSelectionManager.level) {
