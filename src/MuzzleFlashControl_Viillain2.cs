@@ -50,9 +50,7 @@ public class MuzzleFlashControl_Viillain2 : MonoBehaviour
 				}
 			}
 		}
-		else if(m_animationComponent.warriorCurrentAnimationState==WarriorAnimation.warriorAnimation.Aim || 
-		        m_animationComponent.warriorCurrentAnimationState==WarriorAnimation.warriorAnimation.Aim ||
-		        m_animationComponent.warriorCurrentAnimationState==WarriorAnimation.warriorAnimation.Aim)
+		else if(m_animationComponent.warriorCurrentAnimationState==WarriorAnimation.warriorAnimation.Aim)
 		{
 			fireDelay=true;
 		}

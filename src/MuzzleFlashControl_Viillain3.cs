@@ -50,9 +50,7 @@ public class MuzzleFlashControl_Viillain3 : MonoBehaviour
 				}
 			}
 		}
-		else if(m_animationComponent.steelCurrentAnimationState==SteelAnimation.steelAnimation.Aim || 
-		        m_animationComponent.steelCurrentAnimationState==SteelAnimation.steelAnimation.Aim ||
-		        m_animationComponent.steelCurrentAnimationState==SteelAnimation.steelAnimation.Aim)
+		else if(m_animationComponent.steelCurrentAnimationState==SteelAnimation.steelAnimation.Aim)
 		{
 			fireDelay=true;
 		}
