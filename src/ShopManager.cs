@@ -55,9 +55,9 @@ public class ShopManager : MonoBehaviour {
 			// If the stored date differs from today in year, month or day, the daily bag becomes
 			// claimable again.
 			if(!string.IsNullOrEmpty(PlayerPrefs.GetString("GlodsBagsOne"))){				
-				string xianzai = PlayerPrefs.GetString("GlodsBagsOne");
-				string[] ss = xianzai.Split('|');
-				print("=========="+xianzai);
+				string riqi = PlayerPrefs.GetString("GlodsBagsOne");
+				string[] ss = riqi.Split('|');
+				print("=========="+riqi);
 				print(PlayerPrefs.GetInt("GlodsBagsOneClick"));
 				// Expects the three numeric parts written by GetGlods.GetGlodsBagsOne. int.Parse
 				// throws on anything else.
